@@ -1,0 +1,10 @@
+using System;
+
+internal static class Program
+{
+    [STAThread]
+    static void Main()
+    {
+        _SmallBasicProgram._Main();
+    }
+}
