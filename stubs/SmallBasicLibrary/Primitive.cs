@@ -14,13 +14,11 @@ namespace Microsoft.SmallBasic.Library
             this.text = text;
         }
 
-        internal bool IsNumber => decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
-
         internal decimal Number
         {
             get
             {
-                decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var number);
+                IsNumber(out var number);
                 return number;
             }
         }
@@ -34,7 +32,7 @@ namespace Microsoft.SmallBasic.Library
         public static Primitive operator -(Primitive a, Primitive b) => a.Number - b.Number;
 
         public static Primitive operator ==(Primitive a, Primitive b) =>
-            Truth(a.IsNumber && b.IsNumber ? a.Number == b.Number : a.text == b.text);
+            Truth(a.IsNumber(out var x) && b.IsNumber(out var y) ? x == y : a.text == b.text);
 
         public static Primitive operator !=(Primitive a, Primitive b) => Truth(!ConvertToBoolean(a == b));
 
@@ -47,6 +45,8 @@ namespace Microsoft.SmallBasic.Library
         public static bool ConvertToBoolean(Primitive primitive) => primitive.text == "True";
 
         public override string ToString() => text ?? "";
+
+        bool IsNumber(out decimal number) => decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 
         static Primitive Truth(bool value) => value ? "True" : "False";
     }
