@@ -143,8 +143,10 @@ internal sealed class _SmallBasicProgram
             _SmallBasicProgram.camuflagem = (Primitive)"True";
         }
         // Recycling block 3 resets vez to 0, which starts the count again. Because camuflagem was
-        // set just above, this cannot run in the same tick that block 2 was recycled.
-        if (Primitive.ConvertToBoolean(Primitive.op_And(_SmallBasicProgram.ydoobstaculos3 > (Primitive)500m, _SmallBasicProgram.camuflagem == (Primitive)"False"))) {
+        // set just above, this cannot run in the same tick that block 2 was recycled. It runs only
+        // while block 3 is still black, so the vez == 3 branch clearing camuflagem does not recycle
+        // a hidden block 3 again and vez can reach 8.
+        if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(_SmallBasicProgram.ydoobstaculos3 > (Primitive)500m, _SmallBasicProgram.camuflagem == (Primitive)"False"), _SmallBasicProgram.camuflar3 == (Primitive)"Black"))) {
             _SmallBasicProgram.vez = 0m;
             _SmallBasicProgram.camuflar3 = (Primitive)"White";
             _SmallBasicProgram.xdoobstaculos3 = Microsoft.SmallBasic.Library.Math.GetRandomNumber((Primitive)300m) + (Primitive)50m;

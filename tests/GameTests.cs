@@ -164,7 +164,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Block2ComesBackAtTheTopOnceVezReaches3()
+    public void Block2ComesBackAtTheTopOnceVezReaches3AndBlock3OnceItReaches8()
     {
         Play(() =>
         {
@@ -174,6 +174,10 @@ public class GameTests
             var x = BlockAt(230);
             Assert.InRange(x, 51, 350);
             AssertInk(true, x + 50, 255);
+            // Block 3 comes back black on the 22nd tick and falls beside block 1, which comes back on
+            // the 33rd, so on the 34th it is the only block, below the field.
+            Ticks(19);
+            Assert.InRange(BlockAt(560), 51, 350);
         });
     }
 }
