@@ -186,8 +186,8 @@ internal sealed class _SmallBasicProgram
     [global::System.Runtime.CompilerServices.CompilerGenerated()]
     internal static void anulandocontroles() {
         _SmallBasicProgram.perdeu();
-        // perdeu is added to the handlers and desenhar and clique stay attached. Each mouse event
-        // runs both, and perdeu runs last, so the loss message ends up as the final thing drawn.
+        // perdeu takes the place of desenhar and clique as the mouse handlers, so after a loss each
+        // mouse event only draws the loss message again.
         global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseMove += new global::Microsoft.SmallBasic.Library.SmallBasicCallback(_SmallBasicProgram.perdeu);
         global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseDown += new global::Microsoft.SmallBasic.Library.SmallBasicCallback(_SmallBasicProgram.perdeu);
         // Pausing the timer stops the blocks falling, so no new tick redraws the field.

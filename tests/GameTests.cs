@@ -149,6 +149,9 @@ public class GameTests
             Move(165, 215);
             AssertOnlyTheMessage();
             Assert.False(Timer.timer.Enabled);
+            Move(170, 215);
+            Assert.Equal(new SmallBasicCallback(_SmallBasicProgram.perdeu), GraphicsWindow.mouseMove);
+            Assert.Equal(new SmallBasicCallback(_SmallBasicProgram.perdeu), GraphicsWindow.mouseDown);
             Move(100, 100);
             AssertOnlyTheMessage();
             Click(100, 100);

@@ -14,9 +14,12 @@ namespace Microsoft.SmallBasic.Library
         static readonly Pen pen = new Pen(Color.Black);
         static Primitive mouseX, mouseY;
 
-        public static event SmallBasicCallback MouseMove;
+        /// <summary>Like a Small Basic event, each mouse event holds one handler: a new one takes the place of the last.</summary>
+        internal static SmallBasicCallback mouseMove, mouseDown;
 
-        public static event SmallBasicCallback MouseDown;
+        public static event SmallBasicCallback MouseMove { add { mouseMove = value; } remove { mouseMove -= value; } }
+
+        public static event SmallBasicCallback MouseDown { add { mouseDown = value; } remove { mouseDown -= value; } }
 
         public static Primitive Width { set { Resize((int)value.Number, form.ClientSize.Height); } }
 
@@ -54,14 +57,14 @@ namespace Microsoft.SmallBasic.Library
         {
             mouseX = e.X;
             mouseY = e.Y;
-            MouseMove?.Invoke();
+            mouseMove?.Invoke();
         }
 
         internal static void OnMouseDown(object sender, MouseEventArgs e)
         {
             mouseX = e.X;
             mouseY = e.Y;
-            MouseDown?.Invoke();
+            mouseDown?.Invoke();
         }
 
         /// <summary>Runs the window until it is closed, then lets the program's handlers go.</summary>
@@ -69,8 +72,8 @@ namespace Microsoft.SmallBasic.Library
         {
             Application.Run(form);
             form = null;
-            MouseMove = null;
-            MouseDown = null;
+            mouseMove = null;
+            mouseDown = null;
             pen.Color = Color.Black;
             mouseX = mouseY = 0;
         }
