@@ -162,23 +162,23 @@ internal sealed class _SmallBasicProgram
 
     [global::System.Runtime.CompilerServices.CompilerGenerated()]
     internal static void verificandosetriscou() {
-        Primitive mouseX = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseX - (Primitive)5m;
-        Primitive mouseY = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseY - (Primitive)5m;
+        Primitive squareX = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseX - (Primitive)5m;
+        Primitive squareY = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseY - (Primitive)5m;
         // The square's top-left corner (mouse minus 5) must lie strictly inside the 50x25 block.
         // Edges do not count, and the rest of the 10x10 square is not tested, so a touch at the
         // square's right or bottom side is missed.
-        if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(Primitive.op_And(mouseX > _SmallBasicProgram.xdoobstaculos, mouseX < _SmallBasicProgram.xdoobstaculos + (Primitive)50m), mouseY > _SmallBasicProgram.ydoobstaculos), mouseY < _SmallBasicProgram.ydoobstaculos + (Primitive)25m))) {
+        if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(Primitive.op_And(squareX > _SmallBasicProgram.xdoobstaculos, squareX < _SmallBasicProgram.xdoobstaculos + (Primitive)50m), squareY > _SmallBasicProgram.ydoobstaculos), squareY < _SmallBasicProgram.ydoobstaculos + (Primitive)25m))) {
             _SmallBasicProgram.anulandocontroles();
         }
         // The mouse is read again because it may have moved during the previous check.
-        mouseX = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseX - (Primitive)5m;
-        mouseY = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseY - (Primitive)5m;
-        if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(Primitive.op_And(mouseX > _SmallBasicProgram.xdoobstaculos2, mouseX < _SmallBasicProgram.xdoobstaculos2 + (Primitive)50m), mouseY > _SmallBasicProgram.ydoobstaculos2), mouseY < _SmallBasicProgram.ydoobstaculos2 + (Primitive)25m))) {
+        squareX = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseX - (Primitive)5m;
+        squareY = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseY - (Primitive)5m;
+        if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(Primitive.op_And(squareX > _SmallBasicProgram.xdoobstaculos2, squareX < _SmallBasicProgram.xdoobstaculos2 + (Primitive)50m), squareY > _SmallBasicProgram.ydoobstaculos2), squareY < _SmallBasicProgram.ydoobstaculos2 + (Primitive)25m))) {
             _SmallBasicProgram.anulandocontroles();
         }
-        mouseX = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseX - (Primitive)5m;
-        mouseY = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseY - (Primitive)5m;
-        if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(Primitive.op_And(mouseX > _SmallBasicProgram.xdoobstaculos3, mouseX < _SmallBasicProgram.xdoobstaculos3 + (Primitive)50m), mouseY > _SmallBasicProgram.ydoobstaculos3), mouseY < _SmallBasicProgram.ydoobstaculos3 + (Primitive)25m))) {
+        squareX = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseX - (Primitive)5m;
+        squareY = global::Microsoft.SmallBasic.Library.GraphicsWindow.MouseY - (Primitive)5m;
+        if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(Primitive.op_And(squareX > _SmallBasicProgram.xdoobstaculos3, squareX < _SmallBasicProgram.xdoobstaculos3 + (Primitive)50m), squareY > _SmallBasicProgram.ydoobstaculos3), squareY < _SmallBasicProgram.ydoobstaculos3 + (Primitive)25m))) {
             _SmallBasicProgram.anulandocontroles();
         }
     }
